@@ -19,15 +19,15 @@ public class MiniTankAI : MonoBehaviour
     private int stopMiniTankFireing;
     private int countBullets;
     private bool isMachineFire;
-    public PlayerRotation SPlayerRotation;
+    public GameController SPlayerRotation;
 
     public virtual void Update()
     {
-        if (!SPlayerRotation.isPause)
+        if (!GameController.isPause)
         {
             if (Vector3.Distance(playerForDist.position, transform.position) < attackDist)
             {
-                if (PlayerProperties.playerHealth > 0)
+                if (GameController.playerHealth > 0)
                 {
                     Vector3 playerPosition = GameObject.Find("Player").transform.position;
                     Vector3 eulerRotation =

@@ -84,7 +84,7 @@ public class StaticEnemyAI : MonoBehaviour
 			model.animation.Stop ();
 			
 		}
-		else if(PlayerFire.isPause){
+		else if(GameController.isPause){
 			
 			model.animation.Stop ();
 			rigidbody.constraints = RigidbodyConstraints.FreezeAll;

@@ -41,7 +41,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour
     public bool isDrawBloodTexture;
     public Texture bloodTexture;
     public GameObject flame;
-    public PlayerProperties PlayerPropertiesVar;
+    public GameController PlayerPropertiesVar;
     private float damage = 0.5f;
     [NonSerialized]
     public static int enemyActivationDistance = 30;
@@ -65,13 +65,13 @@ public class StaticSandbagEnemyAI : MonoBehaviour
 
     public virtual void Update()
     {
-        if (PlayerFire.isPause)
+        if (GameController.isPause)
         {
             model.animation.Stop();
             rigidbody.constraints = RigidbodyConstraints.FreezeAll;
         }
         else
-            if (!(PlayerProperties.playerHealth > 0))
+            if (!(GameController.playerHealth > 0))
         {
             model.animation.Stop(attackAnim.name);
             model.animation.Play(idleAnim.name);
@@ -193,10 +193,10 @@ public class StaticSandbagEnemyAI : MonoBehaviour
                     switch (hit.collider.tag)
                     {
                         case "Player":
-                            PlayerProperties.playerHealth -= 0.4f;
+                            GameController.playerHealth -= 0.4f;
                             break;
                         case "MainCamera":
-                            PlayerProperties.playerHealth -= 0.4f;
+                            GameController.playerHealth -= 0.4f;
                             break;
                     }
                     // Set on any ray hit, whatever the tag.

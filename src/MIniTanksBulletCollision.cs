@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MIniTanksBulletCollision : MonoBehaviour
+{
+	[System.NonSerialized]
+	public static bool isDrawBloodTexture;
+}

@@ -1,0 +1,39 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Loads the example's scenes as the start does and runs frames.</summary>
+static class Game
+{
+    public static void Load(int level)
+    {
+        Host.Reset();
+        Scenes.Register();
+        Host.Load(level);
+        Host.Frame();
+    }
+
+    public static void Frames(int n)
+    {
+        for (; n > 0; n--)
+            Host.Frame();
+    }
+
+    public static void Click(float x, float y)
+    {
+        Host.Click(x, y);
+        Frames(2);
+    }
+
+    public static void Key(KeyCode key)
+    {
+        Host.Press(key);
+        Host.Frame();
+    }
+
+    public static bool Shows(string name) => Host.Drawn.Any(d => d.StartsWith(name + " ("));
+
+    public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+}
