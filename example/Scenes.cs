@@ -69,7 +69,7 @@ public static class Scenes
         camera.AddComponent<Collider>();
         camera.AddComponent<AudioSource>();
         var game = camera.AddComponent<GameController>();
-        game.guiSkin = Skin("label", "pause", "resume", "restart", "menu", "next");
+        game.guiSkin = Skin("label", "pause_button", "resume", "restart", "menu", "next");
         game.clockBG = Tex("clockBG");
         game.clockFG = Tex("clockFG");
         game.texBG = Tex("texBG");

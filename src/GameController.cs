@@ -53,6 +53,7 @@ public class GameController : MonoBehaviour {
 		Score = 0;
 		isPause= false;
 		playerHealth = 1000;
+		BestScore = PlayerPrefs.GetInt("BestScore");
 		
 		currentHealth = 1000;
 		// Health bar sizes come from Screen.height only. At a height of 720 this gives a width of
@@ -71,7 +72,7 @@ public class GameController : MonoBehaviour {
 		if(Score > BestScore)
 		{
 			BestScore = Score;
-			PlayerPrefs.SetInt("BestScore:",BestScore);
+			PlayerPrefs.SetInt("BestScore",BestScore);
 			PlayerPrefs.Save();
 		}
 

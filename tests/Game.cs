@@ -21,10 +21,11 @@ static class Game
             Host.Frame();
     }
 
+    /// <summary>The two frames of a click, and one more that shows what it did.</summary>
     public static void Click(float x, float y)
     {
         Host.Click(x, y);
-        Frames(2);
+        Frames(3);
     }
 
     public static void Key(KeyCode key)
