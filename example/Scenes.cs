@@ -114,6 +114,7 @@ public static class Scenes
         heli.AddComponent<HeliBackWingSpin>().backFan = Obj("BackFan", 40, 30, 45);
 
         var spawner = Obj("Spawner", 20, 1, -20).AddComponent<Instantiate>();
+        spawner.transform.rotation = Quaternion.Euler(0, 90, 0);
         var body = Host.Prefab(new GameObject("ZombieBody"));
         spawner.zombieNew = body.AddComponent<Rigidbody>();
         spawner.PointofInt = spawner.transform;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Same close-range enemy as StaticEnemyAI, but it takes the player from the scene at startup. Its
-/// static fields are shared only among StaticEnemyAI2 instances.
+/// static fields are shared only among StaticEnemyAI2 instances; the blood flag it sets is
+/// StaticEnemyAI's, the one GameController draws.
 /// </summary>
 [System.Serializable]
 public class StaticEnemyAI2 : MonoBehaviour
@@ -206,7 +207,7 @@ public class StaticEnemyAI2 : MonoBehaviour
 				
 				if ((zombieHit.collider).tag == "Player1") {
 					
-					isDrawBloodTexture = true;
+					StaticEnemyAI.isDrawBloodTexture = true;
 					GameController.playerHealth -= 0.5f;
 				}
 				// This is set whenever the ray hits any collider.
@@ -253,7 +254,7 @@ public class StaticEnemyAI2 : MonoBehaviour
 	
 	public virtual void ForDrawingBloodTexture(){
 		
-		isDrawBloodTexture=false;
+		StaticEnemyAI.isDrawBloodTexture=false;
 	}
 	
 	/// <summary>

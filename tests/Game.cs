@@ -34,6 +34,9 @@ static class Game
         Host.Frame();
     }
 
+    public static void Move(string name, float x, float y, float z) =>
+        GameObject.Find(name).transform.position = new Vector3(x, y, z);
+
     public static bool Shows(string name) => Host.Drawn.Any(d => d.StartsWith(name + " ("));
 
     public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();

@@ -57,7 +57,7 @@ namespace UnityEngine
                 float m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
                 float m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
-                float ex = MathF.Asin(Math.Clamp(-m12, -1, 1)), ey, ez;
+                float ex = MathF.Atan2(-m12, MathF.Sqrt(m10 * m10 + m11 * m11)), ey, ez;
                 if (MathF.Abs(m12) < 0.99999f) { ey = MathF.Atan2(m02, m22); ez = MathF.Atan2(m10, m11); }
                 else { ey = MathF.Atan2(-m20, m00); ez = 0; }
                 return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
