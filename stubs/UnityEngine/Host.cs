@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float FrameTime = 1f / 60;
+        const float FrameTime = 1f / 60;
 
         /// <summary>The last frame's GUI: one line a drawn texture, button or label, with its Rect.</summary>
         public static readonly List<string> Drawn = new List<string>();

@@ -21,7 +21,10 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !Gone(o);
 
-        /// <summary>Copies the original's whole GameObject into the scene; gives back the copy of what it was handed.</summary>
+        /// <summary>
+        /// Copies the original's whole GameObject into the scene, field by field; a field that pointed at the original's
+        /// object or components points at the copy's. Gives back the copy of what it was handed.
+        /// </summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             var from = original as GameObject ?? ((Component)original).gameObject;
@@ -30,10 +33,10 @@ namespace UnityEngine
             var map = new Dictionary<object, object> { [from] = copy, [from.transform] = copy.transform };
             foreach (var c in from.components.Skip(1))
                 map[c] = copy.AddComponent(c.GetType());
-            foreach (var pair in map.Where(p => p.Key is Component).ToList())
+            foreach (var pair in map.Where(p => p.Key is Component))
                 for (var t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if ((f.Attributes & FieldAttributes.NotSerialized) == 0)
+                        if (!f.IsDefined(typeof(NonSerializedAttribute)))
                         {
                             var value = f.GetValue(pair.Key);
                             f.SetValue(pair.Value, value != null && map.TryGetValue(value, out var mapped) ? mapped : value);
@@ -42,8 +45,6 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             return (Object)map[original];
         }
-
-        public static void Destroy(Object obj) => Destroy(obj, 0);
 
         public static void Destroy(Object obj, float t)
         {
