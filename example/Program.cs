@@ -1,6 +1,6 @@
-// The start: registers the scenes, loads a level (9, the main menu, when none is given) and reads commands
-// from standard input after its first frame, one a line, until its end or Application.Quit. After each command it prints the new
-// Host.Events lines.
+// The start: registers the scenes, loads a level (9, the main menu, when none is given), runs its first frame
+// and reads commands from standard input, one a line, until its end or Application.Quit. After each command
+// it prints the new Host.Events lines.
 using System;
 using System.Globalization;
 using System.Linq;

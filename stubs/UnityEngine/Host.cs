@@ -20,6 +20,7 @@ namespace UnityEngine
         internal static readonly List<Component> components = new List<Component>();
         static readonly List<(MonoBehaviour owner, float due, Action run)> timers = new List<(MonoBehaviour, float, Action)>();
         static readonly Dictionary<int, (string name, Action build)> levels = new Dictionary<int, (string, Action)>();
+        internal static IEnumerable<Component> ActiveComponents => objects.Where(o => o.activeSelf).SelectMany(o => o.components);
         internal static int? pendingLevel;
         internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
         static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
@@ -77,9 +78,14 @@ namespace UnityEngine
         /// <summary>Takes the object out of the scene, to serve only as Instantiate's original.</summary>
         public static GameObject Prefab(GameObject gameObject)
         {
-            objects.Remove(gameObject);
-            components.RemoveAll(c => c.gameObject == gameObject);
+            Remove(gameObject);
             return gameObject;
+        }
+
+        static void Remove(GameObject o)
+        {
+            objects.Remove(o);
+            components.RemoveAll(c => c.gameObject == o);
         }
 
         /// <summary>GetKeyDown(key) and anyKeyDown are true in the next frame.</summary>
@@ -141,8 +147,7 @@ namespace UnityEngine
             foreach (var o in objects.Where(o => o.destroyAt <= Time.time).ToList())
             {
                 Destroyed(o);
-                objects.Remove(o);
-                components.RemoveAll(c => c.gameObject == o);
+                Remove(o);
             }
             if (pendingLevel is int level)
             {

@@ -55,7 +55,7 @@ namespace UnityEngine
         /// <summary>An array whose element type is the type asked for, of the active objects' components.</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Host.objects.Where(o => o.activeSelf).SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
+            var found = Host.ActiveComponents.Where(type.IsInstanceOfType).ToArray();
             var array = (Object[])Array.CreateInstance(type, found.Length);
             found.CopyTo(array, 0);
             return array;

@@ -137,12 +137,14 @@ namespace UnityEngine
         {
             hitInfo = default;
             Vector3 d = direction.normalized;
+            if (d.magnitude == 0)
+                return false;
             float nearest = float.PositiveInfinity;
-            foreach (var c in Host.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<Collider>())
+            foreach (var c in Host.ActiveComponents.OfType<Collider>())
             {
                 Vector3 toOrigin = origin - c.transform.position;
                 float b = Vector3.Dot(toOrigin, d), outside = Vector3.Dot(toOrigin, toOrigin) - c.radius * c.radius;
-                if (outside <= 0 || b * b - outside < 0 || d.magnitude == 0)
+                if (outside <= 0 || b * b - outside < 0)
                     continue;
                 float t = -b - MathF.Sqrt(b * b - outside);
                 if (t < 0 || t >= nearest)
