@@ -148,6 +148,7 @@ public class GUIMainMenu1 : MonoBehaviour
 					if(PlayerPrefs.GetString("Sound Status") == "True")
 									audio.PlayOneShot(btn_click,20);
 									credit_Screen = true;
+									isMainMenu = false;
 							}
 				
 			}	

@@ -26,9 +26,8 @@ public class HeliAI2 : MonoBehaviour {
       var v = target.position-transform.position;
       // Aims at a point verticalDistance above the target, not the target itself.
       v.y = v.y-verticalDistance;
-      // Vector3.Min works per component, so each axis takes the smaller of the proportional step
-      // and the speed-capped step.
-      transform.position = transform.position + Vector3.Min(v*Time.deltaTime*0.28f, v.normalized*maxMovementSpeed*Time.deltaTime*0.28f);
+      // The step is proportional to the distance, but no longer than the speed-capped step.
+      transform.position = transform.position + Vector3.ClampMagnitude(v, maxMovementSpeed)*Time.deltaTime*0.28f;
    }
 
    public virtual void heliReadyToFly() {

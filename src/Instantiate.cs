@@ -13,10 +13,10 @@ public class Instantiate : MonoBehaviour {
    }
 
    public void Update() {
-      Rigidbody local = null;
+      Rigidbody local = zombieClone;
       if (zombieClone == null) {
          local = null;
-         local = (Rigidbody)Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
+         local = zombieClone = (Rigidbody)Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
       }
       if (local == null) {
          Rigidbody clone = null;

@@ -162,7 +162,7 @@ public class StaticEnemyAI : MonoBehaviour
 	{
 		
 		if (Time.time > stopMiniTankFireing) { 
-			if ((model.animation.IsPlaying ("fallBack")) || (model.animation.IsPlaying ("fallToFace")) || (model.animation.IsPlaying ("hit1"))) {
+			if ((model.animation.IsPlaying ("fallBack")) || (model.animation.IsPlaying ("fallToFace")) || (model.animation.IsPlaying ("hit1")) || (model.animation.IsPlaying ("hit2"))) {
 				
 				return;
 			

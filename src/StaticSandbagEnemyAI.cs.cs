@@ -170,9 +170,9 @@ public class StaticSandbagEnemyAI : MonoBehaviour
         else
         {
             model.animation.Play(attackAnim.name);
-            // Each call in range queues another Spark, and each Spark reschedules itself every 25
-            // seconds, so the queued calls add up.
-            Invoke("Spark", 0.5f);
+            // Spark reschedules itself every 25 seconds, so it is queued only when none is pending.
+            if (!IsInvoking("Spark"))
+                Invoke("Spark", 0.5f);
             model.animation[attackAnim.name].layer = 1;
             model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime*9);
             model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);

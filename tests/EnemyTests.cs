@@ -16,7 +16,7 @@ public class EnemyTests
         UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>().Where(b => b.name == name).ToArray();
 
     [Fact]
-    public void ZombieChasesThenAttacksWithBloodAndASoundLater()
+    public void ZombieChasesThenAttacksWithBloodAndASoundLaterButHoldsOffWhileHit()
     {
         Load(10);
         Move("Zombie2", 0, 1, 500);
@@ -37,6 +37,10 @@ public class EnemyTests
         Assert.False(Sounded("zombieAttack"));
         Frames(10);
         Assert.True(Sounded("zombieAttack"));
+        Get<Health>("Zombie1").Damage(10);
+        health = GameController.playerHealth;
+        Frames(30);
+        Assert.Equal(health, GameController.playerHealth);
     }
 
     [Fact]
@@ -80,7 +84,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void SecondZombieFindsThePlayerByNameAndDrawsBlood()
+    public void SecondZombieFindsThePlayerByNameAndDrawsBloodButHoldsOffWhileHit()
     {
         Load(10);
         Move("Zombie1", 0, 1, -500);
@@ -91,6 +95,10 @@ public class EnemyTests
         Frames(10);
         Assert.Equal(health - 5, GameController.playerHealth, 3);
         Assert.True(Shows("Blood"));
+        Get<Health>("Zombie2").Damage(10);
+        health = GameController.playerHealth;
+        Frames(30);
+        Assert.Equal(health, GameController.playerHealth);
     }
 
     [Fact]
@@ -122,7 +130,7 @@ public class EnemyTests
         Frames(10);
         Console.SetOut(console);
         Assert.Equal(health - 4, GameController.playerHealth, 2);
-        Assert.Contains("Spark", output.ToString());
+        Assert.Single(output.ToString().Split('\n'), l => l.Trim() == "Spark");
         Key(KeyCode.Escape);
         Assert.Equal(RigidbodyConstraints.FreezeAll, soldier.rigidbody.constraints);
         Assert.False(soldier.animation.isPlaying);
@@ -152,8 +160,8 @@ public class EnemyTests
         var heli = GameObject.Find("Helicopter").transform;
         heli.position = new Vector3(10, -40, 0);
         Host.Frame();
-        // Toward (0, 21, 0) from here: x takes the whole step, y the speed-capped one.
-        Assert.Equal(10 - 10 * K, heli.position.x, 4);
+        // Toward (0, 21, 0) from here: both axes take the speed-capped step.
+        Assert.Equal(10 - 10 / MathF.Sqrt(541) * 10 * K, heli.position.x, 4);
         Assert.Equal(-40 + 21 / MathF.Sqrt(541) * 10 * K, heli.position.y, 4);
         Frames(285);
         Assert.True(HeliAI2.heliArrival);
@@ -178,21 +186,22 @@ public class EnemyTests
         Assert.True(Vector3.Distance(expected * new Vector3(0, 0, 1), back * new Vector3(0, 0, 1)) < 1e-3f);
 
         Load(9);
-        Assert.True(Vector3.Distance(new Vector3(30 - 30 * K, 20 - 32 * K, 30 - 10 * K), GameObject.Find("Helicopter").transform.position) < 1e-4f);
+        Assert.True(Vector3.Distance(new Vector3(30, 20, 30) - new Vector3(30, 32, 10) * (10 * K / 45), GameObject.Find("Helicopter").transform.position) < 1e-4f);
         Assert.Equal(Step, GameObject.Find("TopFan").transform.eulerAngles.z, 2);
         Assert.Equal(Step, GameObject.Find("BackFan").transform.eulerAngles.x, 2);
     }
 
     [Fact]
-    public void SpawnerMakesAZombieAtStartThenOneEachUpdateAsWritten()
+    public void SpawnerKeepsOneZombieAndReplacesItOnceItIsGone()
     {
         Load(10);
-        var bodies = Bodies("ZombieBody(Clone)");
-        Assert.Equal(2, bodies.Length);
-        Assert.Equal(new Vector3(20, 1, -20), bodies[0].position);
-        Assert.Equal(90, bodies[0].transform.eulerAngles.y, 3);
-        Host.Frame();
-        Assert.Equal(3, Bodies("ZombieBody(Clone)").Length);
+        Frames(5);
+        var body = Assert.Single(Bodies("ZombieBody(Clone)"));
+        Assert.Equal(new Vector3(20, 1, -20), body.position);
+        Assert.Equal(90, body.transform.eulerAngles.y, 3);
+        UnityEngine.Object.Destroy(body.gameObject, 0);
+        Frames(5);
+        Assert.NotSame(body, Assert.Single(Bodies("ZombieBody(Clone)")));
     }
 
     [Fact]

@@ -64,6 +64,7 @@ public class MenuTests
         Assert.True(Shows("play"));
         Click(100, 600);
         Assert.True(Shows("Credit"));
+        Assert.False(Shows("play"));
         Click(640, 700);
         Assert.False(Shows("Credit"));
     }

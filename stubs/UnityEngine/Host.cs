@@ -18,7 +18,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
-        static readonly List<(MonoBehaviour owner, float due, Action run)> timers = new List<(MonoBehaviour, float, Action)>();
+        static readonly List<(MonoBehaviour owner, float due, Action run, string name)> timers = new List<(MonoBehaviour, float, Action, string)>();
         static readonly Dictionary<int, (string name, Action build)> levels = new Dictionary<int, (string, Action)>();
         internal static IEnumerable<Component> ActiveComponents => objects.Where(o => o.activeSelf).SelectMany(o => o.components);
         internal static int? pendingLevel;
@@ -94,7 +94,9 @@ namespace UnityEngine
         /// <summary>Presses the mouse at (x, y), GUI pixels from the top left, in the next frame and lets go in the one after.</summary>
         public static void Click(float x, float y) => click = (x, y);
 
-        internal static void Schedule(MonoBehaviour owner, float due, Action run) => timers.Add((owner, due, run));
+        internal static void Schedule(MonoBehaviour owner, float due, Action run, string name = null) => timers.Add((owner, due, run, name));
+
+        internal static bool Pending(MonoBehaviour owner, string name) => timers.Any(t => t.owner == owner && t.name == name);
 
         static List<MonoBehaviour> Running() =>
             components.OfType<MonoBehaviour>().Where(b => b.enabled && b.gameObject.activeSelf && !b.destroyed).ToList();

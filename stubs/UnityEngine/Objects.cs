@@ -127,8 +127,10 @@ namespace UnityEngine
         public void Invoke(string methodName, float delay)
         {
             var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Host.Schedule(this, Time.time + delay, () => method.Invoke(this, null));
+            Host.Schedule(this, Time.time + delay, () => method.Invoke(this, null), methodName);
         }
+
+        public bool IsInvoking(string methodName) => Host.Pending(this, methodName);
 
         public void StartCoroutine(System.Collections.IEnumerator routine)
         {
