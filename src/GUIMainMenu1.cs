@@ -81,8 +81,7 @@ public class GUIMainMenu1 : MonoBehaviour
 		{	
 			if(isMainMenu) {
 				//*** THIS IS SECTION FOR MUSIC CONTROL
-				string optionOne2 = PlayerPrefs.GetString("Music On");
-				if( optionOne2 == "True" ){
+				if( PlayerPrefs.GetString("Music On") == "True" ){
 					// Sizes are fractions of the screen. On 1920x1080 this button sits at (1766.4,
 					// 86.4) and is 115.2x108.
 					if(GUI.Button(new Rect(Screen.width * 0.92f,Screen.height * 0.08f,Screen.width * 0.06f,Screen.height * 0.1f),string.Empty, mySkin.customStyles[5])){
@@ -103,8 +102,7 @@ public class GUIMainMenu1 : MonoBehaviour
 									audio.PlayOneShot(btn_click,20);
 					}
 				}
-				string optionOne3 = PlayerPrefs.GetString("Sound Status");
-				if( optionOne3 == "True" ){
+				if( PlayerPrefs.GetString("Sound Status") == "True" ){
 					if(GUI.Button(new Rect(Screen.width * 0.92f,Screen.height * 0.2f,Screen.width * 0.06f,Screen.height * 0.1f),string.Empty, mySkin.customStyles[7])){
 						PlayerPrefs.SetString("Sound Status", "False");
 						if(PlayerPrefs.GetString("Sound Status") == "True")

@@ -67,8 +67,6 @@ public class GameController : MonoBehaviour {
 	
 	public void Update (){
 		
-		bool yes = true;
-	
 		if(Score > BestScore)
 		{
 			BestScore = Score;
@@ -93,21 +91,21 @@ public class GameController : MonoBehaviour {
 
 		// Once kill sets unlock, nothing here resets it, so the matching level flag is written and
 		// saved on every frame after that.
-		if(Application.loadedLevelName=="Zombie_Level1" &&  unlock==yes)
+		if(Application.loadedLevelName=="Zombie_Level1" &&  unlock)
 		{
 			PlayerPrefs.SetInt("level1_clr",1);
 			PlayerPrefs.Save();}
 		     
-		if(Application.loadedLevelName=="Zombie_Level2" && unlock==yes)
+		if(Application.loadedLevelName=="Zombie_Level2" && unlock)
 		{
 			PlayerPrefs.SetInt("level2_clr",1);
 			PlayerPrefs.Save();}
 
-		if(Application.loadedLevelName=="Zombie_Level3" && unlock==yes)
+		if(Application.loadedLevelName=="Zombie_Level3" && unlock)
 		{	
 			PlayerPrefs.SetInt("level3_clr",1);
 			PlayerPrefs.Save();}
-		if(Application.loadedLevelName=="Zombie_Level4" && unlock==yes)
+		if(Application.loadedLevelName=="Zombie_Level4" && unlock)
 		{	
 			PlayerPrefs.SetInt("level4_clr",1);
 			PlayerPrefs.Save();}
@@ -157,7 +155,7 @@ public void kill()
 				calcHealth = (((currentHealth)/1000)*btnHealthWidth)/1.23f;
 			}
 			
-			GUI.DrawTexture(new Rect(Screen.height* 0.21f,btnHealthY + btnHealthY*0.55f,calcHealth,btnHealthHeight - btnHealthHeight*00.55f-btnHealthHeight*0.55f),clockFG);
+			GUI.DrawTexture(new Rect(Screen.height* 0.21f,btnHealthY + btnHealthY*0.55f,calcHealth,btnHealthHeight - btnHealthHeight*0.55f-btnHealthHeight*0.55f),clockFG);
 			GUI.DrawTexture(new Rect(btnHealthX,btnHealthY,btnHealthWidth,btnHealthHeight),clockBG);
 			if (GUI.Button(new Rect(Screen.width*0.03f,Screen.height*0.047f,Screen.height*0.09f,Screen.height*0.09f),"",guiSkin.customStyles[1])){
 				isPause=true;

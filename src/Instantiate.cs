@@ -15,12 +15,10 @@ public class Instantiate : MonoBehaviour {
    public void Update() {
       Rigidbody local = zombieClone;
       if (zombieClone == null) {
-         local = null;
          local = zombieClone = (Rigidbody)Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
       }
       if (local == null) {
-         Rigidbody clone = null;
-         clone = (Rigidbody)Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
+         Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
       }
    }
 

@@ -50,8 +50,7 @@ public class MiniTankAI : MonoBehaviour
 		if (Time.time > nextFire)
 		{
 			isMachineFire = true;
-			Transform bulletInstance;
-			bulletInstance = UnityEngine.Object.Instantiate(bullet, bulletPosition.position, bulletPosition.rotation) as Transform;
+			Transform bulletInstance = UnityEngine.Object.Instantiate(bullet, bulletPosition.position, bulletPosition.rotation) as Transform;
 			// Velocity is along the tank's local Y axis, which the 270 degree X tilt turns into
 			// the firing direction; speed is 170 units per second.
 			bulletInstance.rigidbody.velocity = transform.TransformDirection(new Vector3(0, bulletSpeed+100, 0));

@@ -101,7 +101,6 @@ public class StaticSandbagEnemyAI : MonoBehaviour
                     && !model.animation.IsPlaying("MG_Die_on_back"))
                 {
                     model.animation.Stop(attackAnim.name);
-                    Vector3 fwd;
                     // Pins local height to zero so the chase never lifts or sinks the body.
                     rigidbody.transform.localPosition =
                         new Vector3(rigidbody.transform.localPosition.x, 0, rigidbody.transform.localPosition.z);
@@ -113,7 +112,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour
                     // Keeps only yaw so the model stays upright when the player stands higher or
                     // lower.
                     model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
-                    fwd = model.TransformDirection(0, 0, localSpeed);
+                    Vector3 fwd = model.TransformDirection(0, 0, localSpeed);
                     rigidbody.MovePosition(
                         new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + fwd*Time.deltaTime);
                     model.animation.Play(runAnim.name);
@@ -218,8 +217,8 @@ public class StaticSandbagEnemyAI : MonoBehaviour
 
     public virtual void ZombieHitPlayer()
     {
-        int cache1 = UnityEngine.Random.Range(0, 2);
-        if (cache1 == 0)
+        int attack = UnityEngine.Random.Range(0, 2);
+        if (attack == 0)
         {
             audio.PlayOneShot(zombieAttack1, 2);
         }
