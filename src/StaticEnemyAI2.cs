@@ -125,7 +125,7 @@ public class StaticEnemyAI2 : MonoBehaviour
 					// localSpeed is in units per second. With 5 at 60 fps the enemy moves about
 					// 0.083 units per frame.
 					Vector3 forward = model.TransformDirection (0, 0, localSpeed);
-					rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+					rigidbody.MovePosition (rigidbody.position + forward * Time.deltaTime);
 					
 					
 					model.animation.Play (runAnim.name);
@@ -183,7 +183,7 @@ public class StaticEnemyAI2 : MonoBehaviour
 		model.rotation = Quaternion.Slerp (model.rotation, Quaternion.LookRotation (player.position - model.position), Time.deltaTime * 9);
 		model.eulerAngles = new Vector3 (0, model.eulerAngles.y, 0);
 		Vector3 forward = model.TransformDirection (0, 0, localSpeed);
-		rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+		rigidbody.MovePosition (rigidbody.position + forward * Time.deltaTime);
 		
 		model.animation.Play (runAnim.name);
 		isZombieRun = false;
@@ -205,7 +205,7 @@ public class StaticEnemyAI2 : MonoBehaviour
 			// "Player1", at 0.5 per frame: about 30 health per second at 60 fps.
 			if (Physics.Raycast (this.transform.position + new Vector3 (0, 0.5f, 0), dirPlayer, out zombieHit)) {
 				
-				if ((zombieHit.collider).tag == "Player1") {
+				if (zombieHit.collider.tag == "Player1") {
 					
 					StaticEnemyAI.isDrawBloodTexture = true;
 					GameController.playerHealth -= 0.5f;

@@ -114,7 +114,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour
                     model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
                     Vector3 fwd = model.TransformDirection(0, 0, localSpeed);
                     rigidbody.MovePosition(
-                        new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + fwd*Time.deltaTime);
+                        rigidbody.position + fwd*Time.deltaTime);
                     model.animation.Play(runAnim.name);
                     // Schedules ZombieRun at most once per chase; Attack clears the flag again.
                     if (!isZombieRun)
@@ -177,7 +177,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour
             model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
             Vector3 fwd = model.TransformDirection(0, 0, localSpeed);
             rigidbody.MovePosition(
-                new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + fwd*Time.deltaTime);
+                rigidbody.position + fwd*Time.deltaTime);
             // Playing the run clip on layer 0 does not stop the attack clip, which sits on layer 1
             // and is the one checked below.
             model.animation.Play(runAnim.name);
