@@ -13,11 +13,11 @@ public class Instantiate : MonoBehaviour {
    }
 
    public void Update() {
-      Rigidbody local = zombieClone;
+      Rigidbody zombie = zombieClone;
       if (zombieClone == null) {
-         local = zombieClone = (Rigidbody)Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
+         zombie = zombieClone = (Rigidbody)Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
       }
-      if (local == null) {
+      if (zombie == null) {
          Instantiate(zombieNew, PointofInt.position, PointofInt.rotation);
       }
    }
